@@ -51,6 +51,44 @@ unsafe public class InterruptThread
       this.first = true;
    }
 
+   public void SetTDA(TDACom TDA)
+   {
+      this.TDAInterrupt = TDA;
+      // The chip's interrupt line is on channel B
+      this.USBHandleChB = TDA.Get_USBHandle(2);
+   }
+
+   /// <summary>
+   /// Waits for the interrupt line on channel B while reading and raises OnInterrupt for each
+   /// interrupt, until SetKill.
+   /// </summary>
+   public void Run()
+   {
+      const uint EV_RING = 0x100;
+      uint Event;
+      while (!this.Kill)
+      {
+         if (this.Read)
+         {
+            if (this.first)
+            {
+               this.first = false;
+               Module.FT_W32_SetCommMask(this.USBHandleChB, EV_RING);
+            }
+            Event = 0;
+            Module.FT_W32_WaitCommEvent(this.USBHandleChB, &Event, null);
+            if (((Event & EV_RING) != 0) && (this.OnInterrupt != null))
+            {
+               this.OnInterrupt();
+            }
+         }
+         else
+         {
+            Thread.Sleep(20);
+         }
+      }
+   }
+
 }
 
 
@@ -59,6 +97,14 @@ public class TimerThread
    public static int counter = 0;
    private static System.Timers.Timer myTimer;
    static Label tmpLabel;
+
+   public TimerThread(Label label)
+   {
+      tmpLabel = label;
+      myTimer = new System.Timers.Timer();
+      myTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
+      myTimer.SynchronizingObject = label;
+   }
 
    public void Count()
    {

@@ -517,5 +517,141 @@ namespace NewTDAExplorer
       {
       }
 
+      /// <summary>
+      /// Opens the adapter, switches channel A to MPSSE with the SPI clock of the constructor,
+      /// reads the chip mode and starts the interrupt thread and the LED timer.
+      /// </summary>
+      unsafe private void ExplorerGUI_Load(object sender, System.EventArgs e)
+      {
+         this.DataArray = new ArrayList();
+         this.SPI_Data = new ArrayList();
+         this.Log_Text1 = new ArrayList();
+
+         this.myTDA = new TDACom();
+         this.myTDA.OpenUSBConnection();
+         // Clock divisor for tempRate kHz, low byte first
+         int Divisor = (int)(6000 / this.tempRate) - 1;
+         sbyte* DataRate = stackalloc sbyte[2];
+         *DataRate = unchecked((sbyte)Divisor);
+         *(DataRate+1) = unchecked((sbyte)(Divisor >> 8));
+         if (this.myTDA.ActivateMPSSE() && (this.myTDA.SetDataRate(DataRate) == (int)Programmer_Status.OPERATION_PASSED))
+         {
+            this.USB_State.Text = "USB adapter open";
+         }
+         else
+         {
+            this.USB_State.Text = "USB adapter not found";
+         }
+         this.TDAMode = this.Read_TDARegister((sbyte)TDARegisters.CHIP_MODE);
+         this.TDA_Status.Text = ((TDAModes)this.TDAMode).ToString();
+
+         this.myThread = new InterruptThread();
+         this.myThread.SetTDA(this.myTDA);
+         this.myThread.OnInterrupt += new InterruptEventHandler(this.TDA_Interrupt);
+         this.IRThread1 = new Thread(new ThreadStart(this.myThread.Run));
+         this.IRThread1.Start();
+         this.myTimer = new TimerThread(this.Interrupt_LED);
+         this.onCount += new IntCount(this.myTimer.Count);
+         this.Timer1 = new Thread(new ThreadStart(TimerThread.Timer_Tick));
+         this.Timer1.Start();
+      }
+
+      /// <summary>
+      /// OnInterrupt of myThread: on the window's thread, shows the status register and the
+      /// message, then lights the LED.
+      /// </summary>
+      private void TDA_Interrupt()
+      {
+         if (this.InvokeRequired)
+         {
+            this.Invoke(new InterruptEventHandler(this.TDA_Interrupt));
+            return;
+         }
+         this.Update_ISR();
+         this.InterruptTest();
+         if (this.onCount != null)
+         {
+            this.onCount();
+         }
+      }
+
+      unsafe private sbyte Read_TDARegister(sbyte Address)
+      {
+         sbyte Data = 0;
+         this.Status = this.myTDA.ReadRegister(Address, &Data);
+         this.RegisterAddress = Address;
+         this.RegisterData = Data;
+         Log_SPI_Data(ExplorerGUI.LogType.Read);
+         return Data;
+      }
+
+      private void Write_TDARegister(sbyte Address, sbyte Data)
+      {
+         this.Status = this.myTDA.WriteRegister(Address, Data);
+         this.RegisterAddress = Address;
+         this.RegisterData = Data;
+         Log_SPI_Data(ExplorerGUI.LogType.Write);
+      }
+
+      /// <summary>
+      /// Adds a line to the log: the register access in RegisterAddress and RegisterData, which
+      /// Trac_Addr and Trac_Data show, or the FIFO bytes in SPI_Data, which it then clears.
+      /// </summary>
+      private void Log_SPI_Data(LogType Type)
+      {
+         string Line;
+         if (Type == ExplorerGUI.LogType.FIFO)
+         {
+            Line = "FIFO  " + string.Join(" ", (string[])SPI_Data.ToArray(typeof(string)));
+            SPI_Data.Clear();
+         }
+         else
+         {
+            this.Trac_Addr.Text = ((byte)this.RegisterAddress).ToString("X2");
+            this.Trac_Data.Text = ((byte)this.RegisterData).ToString("X2");
+            Line = string.Format("{0,-5} {1} {2}", Type, this.Trac_Addr.Text, this.Trac_Data.Text);
+         }
+         Log_Text1.Add(Line);
+      }
+
+      /// <summary>
+      /// Reads IS, which clears it on the chip; InterruptRegister collects its bits until
+      /// InterruptTest has shown the message.
+      /// </summary>
+      private void Update_ISR()
+      {
+         this.LastISRValue = this.ISRValue;
+         this.ISRValue = this.Read_TDARegister((sbyte)TDARegisters.IS);
+         InterruptRegister = (sbyte)(InterruptRegister | this.ISRValue);
+         this.ISR_Text.Text = Convert.ToString((byte)InterruptRegister, 2).PadLeft(8, '0');
+      }
+
+      /// <summary>
+      /// Reads the FIFO four bytes at a time until it is empty, at most 32 bytes.
+      /// </summary>
+      unsafe private void ComputeFIFO_Content()
+      {
+         byte[] FifoData = new byte[32];
+         byte NrBytes = 0;
+         byte NrBits;
+         byte* RxData = stackalloc byte[4];
+         do
+         {
+            this.Status = this.myTDA.ReadFIFO(RxData, &NrBits);
+            for (int i = 0; (i < (NrBits + 7) / 8) && (NrBytes < FifoData.Length); i++)
+            {
+               FifoData[NrBytes] = *(RxData+i);
+               NrBytes++;
+            }
+         } while ((NrBits > 0) && (NrBytes < FifoData.Length));
+         FIFOData_Conversion(FifoData, NrBytes);
+      }
+
+      private void Update_messageContent()
+      {
+         this.Mess_Con_hex.Text = FifoHex;
+         this.Mess_Con_Bin.Text = FifoBin;
+      }
+
   }
 }

@@ -82,6 +82,77 @@ class Module
         CharSet = CharSet.Ansi, ExactSpelling = false,
         CallingConvention = CallingConvention.Cdecl)]
     public unsafe static extern void* @new(UInt32 size);
+
+    // Running sums of ExplorerGUI.StandardAbweichung
+    public static int sumquatval;
+    public static int sumval;
+    public static int nummeas;
+
+    [STAThread]
+    static void Main()
+    {
+        System.Windows.Forms.Application.Run(new NewTDAExplorer.ExplorerGUI(1000));
+    }
+}
+
+public enum FT_STATUS
+{
+    FT_OK = 0,
+    FT_OTHER_ERROR = 18
+}
+
+public enum Programmer_Status
+{
+    OPERATION_PASSED,
+    ERR_USB_WRITE_FAILED,
+    ERR_USB_READ_FAILED
+}
+
+/// <summary>
+/// Values of the chip-mode register.
+/// </summary>
+public enum TDAModes
+{
+    RADIO_SLEEP_MODE = 0,
+    SELF_POLLING_MODE = 1,
+    SLAVE_MODE = 2
+}
+
+/// <summary>
+/// Register addresses of the TDA5230 as this program uses them. IS is cleared when read, a set
+/// bit in IM masks that interrupt.
+/// </summary>
+public enum TDARegisters
+{
+    CHIP_MODE = 0x01,
+    IM = 0x02,
+    IS = 0x03,
+    RSSI1 = 0x04,
+    RSSI2 = 0x05,
+    ASK = 0x06,
+    FSK = 0x07
+}
+
+public struct _OVERLAPPED
+{
+}
+
+public struct _SECURITY_ATTRIBUTES
+{
+}
+
+/// <summary>
+/// One entry of FT_GetDeviceInfoList.
+/// </summary>
+public unsafe struct _ft_device_list_info_node
+{
+    public uint Flags;
+    public uint Type;
+    public uint ID;
+    public uint LocId;
+    public fixed sbyte SerialNumber[16];
+    public fixed sbyte Description[64];
+    public void* ftHandle;
 }
 /// <summary>
 /// Signature of InterruptThread.OnInterrupt; handlers take no arguments.

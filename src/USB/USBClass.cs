@@ -145,6 +145,65 @@ namespace USB
             return ID;
         }
 
+        /// <summary>
+        /// Lists the adapters of the driver, picks the TDA5230 pair through SelectDevice and opens
+        /// its channels by serial number. Without a TDA5230 the handles stay null.
+        /// </summary>
+        public unsafe void ListAllDevices()
+        {
+            uint NumDevs = 0;
+            this.ftStatus = Module.FT_CreateDeviceInfoList(&NumDevs);
+            if (this.ftStatus != (uint)FT_STATUS.FT_OK)
+            {
+                NumDevs = 0;
+            }
+            this.NrDevices = NumDevs;
+            string[] Descriptions = new string[NumDevs];
+            string[] Serial = new string[NumDevs];
+            _ft_device_list_info_node* DevInfo = stackalloc _ft_device_list_info_node[(int)NumDevs];
+            if (NumDevs > 0)
+            {
+                this.ftStatus = Module.FT_GetDeviceInfoList(DevInfo, &NumDevs);
+            }
+            for (int i = 0; i < Descriptions.Length; i++)
+            {
+                Descriptions[i] = new string(DevInfo[i].Description);
+                Serial[i] = new string(DevInfo[i].SerialNumber);
+            }
+
+            int[] ID = this.SelectDevice(Descriptions, Serial);
+            if (ID[0] >= 0)
+            {
+                this.OpenChannel(this.USBChA, Descriptions[ID[0]], Serial[ID[0]], (uint)ID[0]);
+                // ID[1] is 0 when no later entry pairs with channel A.
+                if (ID[1] != 0)
+                {
+                    this.OpenChannel(this.USBChB, Descriptions[ID[1]], Serial[ID[1]], (uint)ID[1]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens the device with serial number SerialNr into Channel.
+        /// </summary>
+        private unsafe void OpenChannel(USBChannel Channel, string Descriptor, string SerialNr, uint Device)
+        {
+            const uint GENERIC_READ_WRITE = 0xC0000000;
+            const uint OPEN_EXISTING = 3;
+            const uint FILE_ATTRIBUTE_NORMAL = 0x80;
+            const uint FT_OPEN_BY_SERIAL_NUMBER = 1;
+
+            Channel.Descriptor = Descriptor;
+            Channel.SerialNr = SerialNr;
+            Channel.Device = Device;
+            byte[] Name = System.Text.Encoding.ASCII.GetBytes(SerialNr + "\0");
+            fixed (byte* pName = Name)
+            {
+                Channel.Handle = Module.FT_W32_CreateFile((sbyte*)pName, GENERIC_READ_WRITE, 0, null, OPEN_EXISTING,
+                    FILE_ATTRIBUTE_NORMAL | FT_OPEN_BY_SERIAL_NUMBER, null);
+            }
+        }
+
         private void IntializeMembers()
         {
             this.USBChA = new USBChannel();
