@@ -6,8 +6,9 @@
  * channel B carries the chip's interrupt line.
  *
  * Radio: while CHIP_MODE holds a receive mode, the FIFO is empty and 300 ms passed since the
- * last message, the next line of the file named by TDA5230_RX (hex bytes) goes into the FIFO
- * and sets IS bit 0; unless IM masks it, that raises the interrupt line (EV_RING on channel B).
+ * last message came or was read out, the next line of the file named by TDA5230_RX (hex bytes)
+ * goes into the FIFO and sets IS bit 0; unless IM masks it, that raises the interrupt line
+ * (EV_RING on channel B).
  *
  * Built by NewTDAExplorer.csproj: gcc -shared -fPIC -o libftd2xx.so ftd2xx.c -lpthread
  */
@@ -135,7 +136,8 @@ static void chip_in(unsigned char b)
         spi[spi_len++] = b;
     if (spi[0] == 0x02 && spi_len == 3)
     {
-        regs[spi[1]] = spi[2];
+        if (spi[1] != IS)               /* the status register is read-only */
+            regs[spi[1]] = spi[2];
     }
     else if (spi[0] == 0x03 && spi_len == 2)
     {
@@ -159,8 +161,11 @@ static void chip_in(unsigned char b)
         out_len = 5;
         out_pos = 0;
         fifo_pos += n;
-        if (fifo_pos == fifo_len)
+        if (fifo_pos == fifo_len)       /* read out: the next message comes 300 ms later */
+        {
             fifo_len = fifo_pos = 0;
+            last_message = now();
+        }
     }
 }
 

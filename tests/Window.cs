@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using DeviceCom;
 using NewTDAExplorer;
 using Xunit;
 
@@ -46,6 +48,52 @@ public class Window : IDisposable
         string text = null;
         this.Do(() => text = this.Get<Control>(name).Text);
         return text;
+    }
+
+    /// <summary>
+    /// Opens tab Tab, puts Text into each named field and clicks the button, as a user would.
+    /// </summary>
+    public void Click(int Tab, string button, params string[] fieldsAndTexts)
+    {
+        this.Do(() =>
+        {
+            this.Get<TabControl>("tabControl1").SelectedIndex = Tab;
+            for (int i = 0; i < fieldsAndTexts.Length; i += 2)
+            {
+                this.Get<Control>(fieldsAndTexts[i]).Text = fieldsAndTexts[i + 1];
+            }
+            this.Get<Button>(button).PerformClick();
+        });
+    }
+
+    /// <summary>
+    /// Resets the chip and names a new file of received messages, one a line.
+    /// </summary>
+    public void Reset(params string[] messages)
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllLines(file, messages);
+        Environment.SetEnvironmentVariable("TDA5230_RX", file);
+        this.Do(() => this.Get<TDACom>("myTDA").ResetTDA());
+        Thread.Sleep(350);
+    }
+
+    /// <summary>
+    /// Writes data to the chip's register at address, or reads it without data, through the
+    /// window's TDACom and without logging.
+    /// </summary>
+    public unsafe sbyte Chip(TDARegisters address, sbyte? data = null)
+    {
+        sbyte[] value = { data ?? 0 };
+        TDACom tda = this.Get<TDACom>("myTDA");
+        this.Do(() =>
+        {
+            fixed (sbyte* p = value)
+            {
+                int status = data.HasValue ? tda.WriteRegister((sbyte)address, *p) : tda.ReadRegister((sbyte)address, p);
+            }
+        });
+        return value[0];
     }
 
     public void Dispose()

@@ -121,6 +121,7 @@ namespace NewTDAExplorer
 
             this.File_Open.SetBounds(444, 40, 90, 24);
             this.File_Open.Text = "Open...";
+            this.File_Open.Click += new System.EventHandler(this.File_Open_Click);
 
             this.ExecVerification.SetBounds(16, 76, 260, 20);
             this.ExecVerification.Text = "Verify each register after writing it";
@@ -128,6 +129,7 @@ namespace NewTDAExplorer
 
             this.B_Configure.SetBounds(16, 106, 110, 26);
             this.B_Configure.Text = "Configure";
+            this.B_Configure.Click += new System.EventHandler(this.B_Configure_Click);
 
             this.Sleep_Button.SetBounds(16, 16, 110, 26);
             this.Sleep_Button.Text = "Sleep";
@@ -234,6 +236,7 @@ namespace NewTDAExplorer
 
             this.Read_Button.SetBounds(110, 32, 70, 23);
             this.Read_Button.Text = "Read";
+            this.Read_Button.Click += new System.EventHandler(this.Read_Button_Click);
 
             this.Write_Addr.SetBounds(10, 60, 40, 20);
 
@@ -241,27 +244,32 @@ namespace NewTDAExplorer
 
             this.Write_Button.SetBounds(110, 58, 70, 23);
             this.Write_Button.Text = "Write";
+            this.Write_Button.Click += new System.EventHandler(this.Write_Button_Click);
 
             this.groupBox2.SetBounds(204, 6, 152, 126);
             this.groupBox2.Text = "Status";
 
             this.Read_SrNr.SetBounds(8, 18, 60, 23);
             this.Read_SrNr.Text = "Serial";
+            this.Read_SrNr.Click += new System.EventHandler(this.Read_SrNr_Click);
 
             this.Read_SrNr_Text.SetBounds(74, 19, 70, 20);
 
             this.Read_ISR.SetBounds(8, 44, 60, 23);
             this.Read_ISR.Text = "IS";
+            this.Read_ISR.Click += new System.EventHandler(this.Read_ISR_Click);
 
             this.Read_ISR_Text.SetBounds(74, 45, 70, 20);
 
             this.Read_RSSI1.SetBounds(8, 70, 60, 23);
             this.Read_RSSI1.Text = "RSSI1";
+            this.Read_RSSI1.Click += new System.EventHandler(this.Read_RSSI1_Click);
 
             this.Read_RSSI1_Text.SetBounds(74, 71, 70, 20);
 
             this.Read_RSSI2.SetBounds(8, 96, 60, 23);
             this.Read_RSSI2.Text = "RSSI2";
+            this.Read_RSSI2.Click += new System.EventHandler(this.Read_RSSI2_Click);
 
             this.Read_RSSI2_Text.SetBounds(74, 97, 70, 20);
 
@@ -288,9 +296,11 @@ namespace NewTDAExplorer
 
             this.Read_ASK.SetBounds(110, 20, 66, 23);
             this.Read_ASK.Text = "ASK";
+            this.Read_ASK.Click += new System.EventHandler(this.Read_ASK_Click);
 
             this.Read_FSK.SetBounds(184, 20, 66, 23);
             this.Read_FSK.Text = "FSK";
+            this.Read_FSK.Click += new System.EventHandler(this.Read_FSK_Click);
 
             this.label31.SetBounds(8, 65, 94, 14);
             this.label31.Text = "Measurements";
@@ -342,6 +352,7 @@ namespace NewTDAExplorer
 
             this.Update_Tracer.SetBounds(8, 164, 90, 23);
             this.Update_Tracer.Text = "Show log";
+            this.Update_Tracer.Click += new System.EventHandler(this.Update_Tracer_Click);
 
             this.Clear_Log.SetBounds(106, 164, 90, 23);
             this.Clear_Log.Text = "Clear log";

@@ -653,5 +653,117 @@ namespace NewTDAExplorer
          this.Mess_Con_Bin.Text = FifoBin;
       }
 
+      private void File_Open_Click(object sender, System.EventArgs e)
+      {
+         if (this.openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+         {
+            this.File_label.Text = this.openFileDialog1.FileName;
+         }
+      }
+
+      /// <summary>
+      /// Writes each register of the file in File_label, a line "address value" in hex, reads it
+      /// back when ExecuteVerification is set, then takes the mask and the mode from the chip.
+      /// </summary>
+      private void B_Configure_Click(object sender, System.EventArgs e)
+      {
+         int VerifyErrors = 0;
+         this.DataArray.Clear();
+         foreach (string Line in System.IO.File.ReadAllLines(this.File_label.Text))
+         {
+            string[] Fields = Line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (Fields.Length > 0)
+            {
+               this.DataArray.Add(new sbyte[] { Convert.ToSByte(Fields[0], 16), Convert.ToSByte(Fields[1], 16) });
+            }
+         }
+         foreach (sbyte[] Register in this.DataArray)
+         {
+            this.Write_TDARegister(Register[0], Register[1]);
+            if (this.ExecuteVerification && (this.Read_TDARegister(Register[0]) != Register[1]))
+            {
+               VerifyErrors++;
+            }
+         }
+         InterruptMask = (byte)this.Read_TDARegister((sbyte)TDARegisters.IM);
+         this.TDAMode = this.Read_TDARegister((sbyte)TDARegisters.CHIP_MODE);
+         this.TDA_Status.Text = string.Format("{0} registers written, {1} verify errors", this.DataArray.Count, VerifyErrors);
+      }
+
+      /// <summary>
+      /// Reads the register at Address and shows it in Box as two hex digits.
+      /// </summary>
+      private void Show_Register(System.Windows.Forms.TextBox Box, sbyte Address)
+      {
+         Box.Text = ((byte)this.Read_TDARegister(Address)).ToString("X2");
+      }
+
+      private void Read_Button_Click(object sender, System.EventArgs e)
+      {
+         this.Show_Register(this.Read_Data, Convert.ToSByte(this.Read_Addr.Text, 16));
+      }
+
+      private void Write_Button_Click(object sender, System.EventArgs e)
+      {
+         this.Write_TDARegister(Convert.ToSByte(this.Write_Addr.Text, 16), Convert.ToSByte(this.Write_Data.Text, 16));
+      }
+
+      private void Read_SrNr_Click(object sender, System.EventArgs e)
+      {
+         this.Read_SrNr_Text.Text = this.myTDA.GetUSBSerial();
+      }
+
+      private void Read_ISR_Click(object sender, System.EventArgs e)
+      {
+         this.Show_Register(this.Read_ISR_Text, (sbyte)TDARegisters.IS);
+      }
+
+      private void Read_RSSI1_Click(object sender, System.EventArgs e)
+      {
+         this.Show_Register(this.Read_RSSI1_Text, (sbyte)TDARegisters.RSSI1);
+      }
+
+      private void Read_RSSI2_Click(object sender, System.EventArgs e)
+      {
+         this.Show_Register(this.Read_RSSI2_Text, (sbyte)TDARegisters.RSSI2);
+      }
+
+      private void Read_ASK_Click(object sender, System.EventArgs e)
+      {
+         this.Measure((sbyte)TDARegisters.ASK, this.ASK_Mes_Count, this.Read_ASK_Text, this.ask_average, this.ask_deviation);
+      }
+
+      private void Read_FSK_Click(object sender, System.EventArgs e)
+      {
+         this.Measure((sbyte)TDARegisters.FSK, this.FSK_Mes_Count, this.Read_FSK_Text, this.fsk_average, this.fsk_deviation);
+      }
+
+      /// <summary>
+      /// Reads the register at Address as many times as Count says; shows the last value, the mean
+      /// and the deviation of StandardAbweichung.
+      /// </summary>
+      private void Measure(sbyte Address, System.Windows.Forms.TextBox Count, System.Windows.Forms.TextBox Value,
+         System.Windows.Forms.TextBox Average, System.Windows.Forms.TextBox Deviation)
+      {
+         byte Data = 0;
+         double Sigma = 0;
+         Module.sumquatval = 0;
+         Module.sumval = 0;
+         Module.nummeas = 0;
+         for (int i = Convert.ToInt32(Count.Text, 10); i > 0; i--)
+         {
+            Data = (byte)this.Read_TDARegister(Address);
+            Sigma = this.StandardAbweichung(Data);
+         }
+         Value.Text = Data.ToString("X2");
+         Average.Text = ((double)Module.sumval / Module.nummeas).ToString("F2");
+         Deviation.Text = Sigma.ToString("F2");
+      }
+
+      private void Update_Tracer_Click(object sender, System.EventArgs e)
+      {
+         this.Log_Window.Lines = (string[])this.Log_Text1.ToArray(typeof(string));
+      }
+
   }
 }
