@@ -145,10 +145,7 @@ static void chip_in(unsigned char b)
         out_len = 1;
         out_pos = 0;
         if (spi[1] == IS)
-        {
             regs[IS] = 0;
-            ring = 0;
-        }
     }
     else if (spi[0] == 0x04 && spi_len == 1)
     {

@@ -62,19 +62,28 @@ public class Window : IDisposable
             {
                 this.Get<Control>(fieldsAndTexts[i]).Text = fieldsAndTexts[i + 1];
             }
-            this.Get<Button>(button).PerformClick();
+            Control control = this.Get<Control>(button);
+            if (control is Button)
+            {
+                ((Button)control).PerformClick();
+            }
+            else
+            {
+                // A check box has no PerformClick: a user's click runs its OnClick
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            }
         });
     }
 
     /// <summary>
-    /// Resets the chip and names a new file of received messages, one a line.
+    /// Names a new file of received messages, one a line, and resets the chip with Reset_Button.
     /// </summary>
     public void Reset(params string[] messages)
     {
         string file = Path.GetTempFileName();
         File.WriteAllLines(file, messages);
         Environment.SetEnvironmentVariable("TDA5230_RX", file);
-        this.Do(() => this.Get<TDACom>("myTDA").ResetTDA());
+        this.Click(1, "Reset_Button");
         Thread.Sleep(350);
     }
 

@@ -133,15 +133,19 @@ namespace NewTDAExplorer
 
             this.Sleep_Button.SetBounds(16, 16, 110, 26);
             this.Sleep_Button.Text = "Sleep";
+            this.Sleep_Button.Click += new System.EventHandler(this.Sleep_Button_Click);
 
             this.SelfPolling_Button.SetBounds(16, 48, 110, 26);
             this.SelfPolling_Button.Text = "Self polling";
+            this.SelfPolling_Button.Click += new System.EventHandler(this.SelfPolling_Button_Click);
 
             this.RunSlave_Button.SetBounds(16, 80, 110, 26);
             this.RunSlave_Button.Text = "Slave";
+            this.RunSlave_Button.Click += new System.EventHandler(this.RunSlave_Button_Click);
 
             this.Reset_Button.SetBounds(16, 112, 110, 26);
             this.Reset_Button.Text = "Reset chip";
+            this.Reset_Button.Click += new System.EventHandler(this.Reset_Button_Click);
 
             this.Interrupt_LED.SetBounds(140, 20, 60, 20);
             this.Interrupt_LED.Text = "IRQ";
@@ -154,27 +158,35 @@ namespace NewTDAExplorer
 
             this.IS_MASK_Bit7.SetBounds(15, 26, 14, 14);
             this.IS_MASK_Bit7.Tag = "7";
+            this.IS_MASK_Bit7.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit6.SetBounds(31, 26, 14, 14);
             this.IS_MASK_Bit6.Tag = "6";
+            this.IS_MASK_Bit6.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit5.SetBounds(47, 26, 14, 14);
             this.IS_MASK_Bit5.Tag = "5";
+            this.IS_MASK_Bit5.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit4.SetBounds(63, 26, 14, 14);
             this.IS_MASK_Bit4.Tag = "4";
+            this.IS_MASK_Bit4.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit3.SetBounds(79, 26, 14, 14);
             this.IS_MASK_Bit3.Tag = "3";
+            this.IS_MASK_Bit3.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit2.SetBounds(95, 26, 14, 14);
             this.IS_MASK_Bit2.Tag = "2";
+            this.IS_MASK_Bit2.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit1.SetBounds(111, 26, 14, 14);
             this.IS_MASK_Bit1.Tag = "1";
+            this.IS_MASK_Bit1.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.IS_MASK_Bit0.SetBounds(127, 26, 14, 14);
             this.IS_MASK_Bit0.Tag = "0";
+            this.IS_MASK_Bit0.Click += new System.EventHandler(this.IS_MASK_Click);
 
             this.label13.SetBounds(385, 65, 150, 15);
             this.label13.Text = "Bit 0: message received";

@@ -765,5 +765,56 @@ namespace NewTDAExplorer
          this.Log_Window.Lines = (string[])this.Log_Text1.ToArray(typeof(string));
       }
 
+      private void Sleep_Button_Click(object sender, System.EventArgs e)
+      {
+         this.Set_TDAMode(TDAModes.RADIO_SLEEP_MODE);
+      }
+
+      private void SelfPolling_Button_Click(object sender, System.EventArgs e)
+      {
+         this.Set_TDAMode(TDAModes.SELF_POLLING_MODE);
+      }
+
+      private void RunSlave_Button_Click(object sender, System.EventArgs e)
+      {
+         this.Set_TDAMode(TDAModes.SLAVE_MODE);
+      }
+
+      /// <summary>
+      /// Writes Mode to CHIP_MODE, arms the interrupt thread and refreshes the buttons and reading.
+      /// </summary>
+      private void Set_TDAMode(TDAModes Mode)
+      {
+         this.Write_TDARegister((sbyte)TDARegisters.CHIP_MODE, (sbyte)Mode);
+         this.TDAMode = (sbyte)Mode;
+         this.myThread.ResetFirst();
+         this.TDA_Status.Text = Mode.ToString();
+         this.tabControl1_SelectedIndexChanged(this, System.EventArgs.Empty);
+      }
+
+      /// <summary>
+      /// Resets the chip; mode and mask are 0 after reset.
+      /// </summary>
+      private void Reset_Button_Click(object sender, System.EventArgs e)
+      {
+         this.myTDA.ResetTDA();
+         this.TDAMode = (sbyte)TDAModes.RADIO_SLEEP_MODE;
+         InterruptMask = 0;
+         this.Message_Nr.Text = "0";
+         this.TDA_Status.Text = TDAModes.RADIO_SLEEP_MODE.ToString();
+         this.tabControl1_SelectedIndexChanged(this, System.EventArgs.Empty);
+      }
+
+      /// <summary>
+      /// Flips the bit of the box's Tag in InterruptMask and writes the mask to IM.
+      /// </summary>
+      private void IS_MASK_Click(object sender, System.EventArgs e)
+      {
+         byte tmpValue = (byte)(1 << Convert.ToByte(((System.Windows.Forms.CheckBox)sender).Tag.ToString(), 10));
+         InterruptMask = (byte)(InterruptMask ^ tmpValue);
+         this.Write_TDARegister((sbyte)TDARegisters.IM, unchecked((sbyte)InterruptMask));
+         this.CountOnes();
+      }
+
   }
 }
