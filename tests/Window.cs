@@ -99,7 +99,14 @@ public class Window : IDisposable
         {
             fixed (sbyte* p = value)
             {
-                int status = data.HasValue ? tda.WriteRegister((sbyte)address, *p) : tda.ReadRegister((sbyte)address, p);
+                if (data.HasValue)
+                {
+                    tda.WriteRegister((sbyte)address, *p);
+                }
+                else
+                {
+                    tda.ReadRegister((sbyte)address, p);
+                }
             }
         });
         return value[0];
