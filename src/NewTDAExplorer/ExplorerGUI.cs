@@ -300,6 +300,8 @@ namespace NewTDAExplorer
             y = y + 13;
             VP = VP - 16;
          }
+         g.Dispose();
+         GrauStift.Dispose();
 		return;
 		}
 
@@ -511,6 +513,7 @@ namespace NewTDAExplorer
          System.Drawing.Pen GrauStift = new System.Drawing.Pen(System.Drawing.Color.Gray);
          // Draws the vertical divider at x = 104 on each repaint.
          e.Graphics.DrawLine(GrauStift, 104, 55, 104, 190);
+         GrauStift.Dispose();
       }
 
       private void tabExplore_Click(object sender, System.EventArgs e)

@@ -96,10 +96,10 @@ namespace USB
 
 
         /// <summary>
-        /// Returns two indexes. ID[0] is the first entry whose description starts with "TDA5230",
-        /// or -1 if there is none. ID[1] is the first later entry whose serial matches once its
-        /// last character is dropped, or 0 if there is none. For example, "FT12A" and "FT12B" both
-        /// reduce to "FT12", so they pair.
+        /// Returns two indexes. ID[0] is the first entry whose description starts with "TDA5230"
+        /// and whose serial is not empty, or -1 if there is none. ID[1] is the first later entry
+        /// whose serial matches once its last character is dropped, or 0 if there is none. For
+        /// example, "FT12A" and "FT12B" both reduce to "FT12", so they pair.
         /// </summary>
         private int[] SelectDevice(string[] Descriptions, string[] Serial)
         {
@@ -121,7 +121,7 @@ namespace USB
                 {
                     if (SelectTDA == string.Empty)
                     {
-                        if (Descriptions[NrDevices].StartsWith("TDA5230"))
+                        if (Descriptions[NrDevices].StartsWith("TDA5230") && (Serial[NrDevices] != string.Empty))
                         {
                             ID[0] = NrDevices;
                             SelectTDA = Serial[NrDevices].Remove(Serial[NrDevices].Length - 1, 1); // Ignore the last character
