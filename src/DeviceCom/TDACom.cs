@@ -32,14 +32,10 @@ namespace DeviceCom
          this.BytesToWrite = 0;
          unsafe
          {
-            uint* tmpptr = (uint*)Module.@new(sizeof(uint));
-            this.BytesRead = tmpptr;
-            tmpptr = (uint*)Module.@new(sizeof(uint));
-            this.BytesWritten = tmpptr;
-            tmpptr = (uint*)Module.@new(sizeof(uint));
-            this.RxStatus = tmpptr;
-            sbyte* _TxBytes = (sbyte*)Module.@new(26 * sizeof(sbyte));
-            this.TxBytes = _TxBytes;
+            this.BytesRead = (uint*)Module.@new(sizeof(uint));
+            this.BytesWritten = (uint*)Module.@new(sizeof(uint));
+            this.RxStatus = (uint*)Module.@new(sizeof(uint));
+            this.TxBytes = (sbyte*)Module.@new(26 * sizeof(sbyte));
          }
       }
 

@@ -216,13 +216,10 @@ namespace USB
         /// </summary>
         private unsafe void CloseDevices()
         {
-            void* tmpptr;
-            tmpptr = this.USBChA.Handle;
-            this.ftStatus = (uint)Module.FT_W32_CloseHandle(tmpptr);
+            this.ftStatus = (uint)Module.FT_W32_CloseHandle(this.USBChA.Handle);
             if (this.ftStatus != 0)
             {
-                tmpptr = this.USBChB.Handle;
-                this.ftStatus = (uint)Module.FT_W32_CloseHandle(tmpptr);
+                this.ftStatus = (uint)Module.FT_W32_CloseHandle(this.USBChB.Handle);
             }
         }
 
