@@ -283,13 +283,11 @@ namespace NewTDAExplorer
          uint VP;
          int y;
          System.Drawing.Pen GrauStift;
-         IntPtr Handle;
          System.Drawing.Graphics g;
 
 			// Paint Crystal Calibration Measurement indicator
 			GrauStift = new System.Drawing.Pen(System.Drawing.Color.Black, 1);
-			Handle = this.tabRun.Handle;
-			g = System.Drawing.Graphics.FromHwnd(Handle);
+			g = System.Drawing.Graphics.FromHwnd(this.tabRun.Handle);
 
 			y = 72;
 			VP = 373;
@@ -382,7 +380,7 @@ namespace NewTDAExplorer
 			 byte tmpValue;
 			 tmpValue = (byte)(1 << Convert.ToByte(tmpObj.Tag.ToString(), 10));
 			 Intcount = 0;
-			 if ((byte)((ExplorerGUI.InterruptMask) & tmpValue) == tmpValue)
+			 if ((ExplorerGUI.InterruptMask & tmpValue) == tmpValue)
 			{
 				tmpObj.Checked = true;
 				Intcount = Intcount + 1;
@@ -421,8 +419,7 @@ namespace NewTDAExplorer
       }
       else
       {
-         int tmpInt = (Convert.ToInt16(this.Message_Nr.Text, 10) + 1);
-         this.Message_Nr.Text = tmpInt.ToString();
+         this.Message_Nr.Text = (Convert.ToInt16(this.Message_Nr.Text, 10) + 1).ToString();
       }
 
       // Cleared after the message has been read and shown.
